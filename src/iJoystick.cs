@@ -1,0 +1,148 @@
+using UnityEngine;
+
+/// <summary>
+/// Floating touch joystick. A touch that begins on this joystick's half of the screen places the
+/// zone there, and position holds the unit direction of the drag.
+/// </summary>
+public class iJoystick : MonoBehaviour {
+
+	public Vector2 position;
+	public bool isLeft;//левый? или правый? если левый - то сработает только с левой части экрана
+	public GUITexture guiJoystickBackgroundTexture;
+	public GUITexture guiJoystickTexture;
+
+	private bool _isJoystickActive;
+	private int _fingerID;
+	private Vector2 _joystickPosition;
+	private Vector2 _joystickZonePosition;
+	private float _joystickZoneDiam = 60;
+	private float _joystickDiam = 60;
+	private float _deltaBorder = 10;
+	
+	void Start()
+	{
+		//все отключаем
+		DisableJoystick();
+		
+		// When dpi is reported as 0, the 60-pixel defaults are kept.
+		if(Screen.dpi > 0)
+		{
+			//переводим сантиметры в пиксели
+			_joystickZoneDiam = 1.5f*Screen.dpi*0.394f;
+			_joystickDiam = 0.7f*Screen.dpi*0.394f;	
+		}
+	}
+	
+	void Update () {
+		if (!_isJoystickActive)
+		{
+			if (_fingerID == 0)
+			{
+				DisableJoystick();	
+			}
+			
+			foreach (Touch touch in Input.touches)
+			{
+				if(touch.phase == TouchPhase.Began && IsFingerInTouchZone(touch.position))
+				{
+					EnableJoystick();
+					
+					_fingerID = touch.fingerId;
+					
+					_joystickZonePosition = touch.position;
+					
+					// Keeps the zone at least deltaBorder away from the left, bottom and top
+					// edges. The right edge is not clamped.
+					if(_joystickZonePosition.x < _joystickZoneDiam / 2+_deltaBorder)
+						{
+							_joystickZonePosition.x = _joystickZoneDiam / 2+_deltaBorder;
+						}
+					
+					if (_joystickZonePosition.y < _joystickZoneDiam / 2 + _deltaBorder)
+					{
+						_joystickZonePosition.y = _joystickZoneDiam / 2 + _deltaBorder;
+					}
+					else if (_joystickZonePosition.y > Screen.height - (_joystickZoneDiam / 2 + _deltaBorder))
+					{
+						_joystickZonePosition.y = Screen.height - (_joystickZoneDiam / 2 + _deltaBorder);
+					}
+					
+					Rect temp = new Rect(0, 0, _joystickZoneDiam, _joystickZoneDiam);
+					temp.center = _joystickZonePosition;
+					
+					guiJoystickBackgroundTexture.pixelInset = temp;
+				}
+			}
+		} 
+		else 
+		{
+			// _fingerID is used as an index into Input.touches. When the touch count drops to it
+			// or below, the index is lowered by one.
+			if (Input.touchCount > 0  && Input.touchCount <= _fingerID)
+			{
+					_fingerID--;
+			} else if(Input.touchCount <= 0)
+			{
+				DisableJoystick();	
+			}
+			
+			if (Input.touches[_fingerID].phase == TouchPhase.Ended)
+			{
+				DisableJoystick();	
+			}
+			else if (Input.touches[_fingerID].phase == TouchPhase.Moved)
+			{
+				// The knob follows the finger but never moves further from the zone centre than
+				// the zone radius.
+				_joystickPosition = Vector2.MoveTowards(_joystickZonePosition, Input.touches[_fingerID].position, _joystickZoneDiam/2);
+				
+				Rect temp = new Rect(0, 0, _joystickDiam, _joystickDiam);
+				temp.center = _joystickPosition;
+					
+				guiJoystickTexture.pixelInset = temp;
+				
+				// Dividing by the distance gives position a length of 1, whatever the drag
+				// distance.
+				position.x = (_joystickPosition.x - _joystickZonePosition.x)/Vector2.Distance(_joystickPosition,_joystickZonePosition);
+				position.y = (_joystickPosition.y - _joystickZonePosition.y)/Vector2.Distance(_joystickPosition, _joystickZonePosition);
+			}
+		}
+	}
+	
+	void DisableJoystick()
+	{
+		// Both textures are shrunk to zero size and hidden, and position returns to zero.
+		Rect temp = guiJoystickTexture.pixelInset = guiJoystickBackgroundTexture.pixelInset = new Rect(0f, 0f, 0f, 0f);
+		
+		guiJoystickBackgroundTexture.pixelInset = temp;
+		guiJoystickTexture.pixelInset = temp;
+		
+		guiJoystickBackgroundTexture.enabled = false;
+		guiJoystickTexture.enabled = false;
+		
+		_isJoystickActive = false;
+		
+		position.x = 0;
+		position.y = 0;
+	}
+	
+	void EnableJoystick()
+	{
+		guiJoystickBackgroundTexture.enabled = true;
+		guiJoystickTexture.enabled = true;
+		
+		_isJoystickActive = true;
+	}
+	
+	bool IsFingerInTouchZone(Vector2 position)
+	{
+		// Screen.width/2 uses integer division. A touch exactly on that column belongs to neither
+		// joystick.
+		if((position.x < Screen.width/2 && isLeft) || (position.x > Screen.width/2 && !isLeft))
+		{
+			return true;	
+		}
+		
+		return false;
+	}
+}
