@@ -52,7 +52,10 @@ public static class Play {
 			// The touch replaces the one of the same finger, if that finger is down.
 			Touch touch = new Touch { fingerId = int.Parse (words[1]), phase = phase, position = new Vector2 (float.Parse (words[3]), float.Parse (words[4])) };
 			int index = Array.FindIndex (Input.touches, t => t.fingerId == touch.fingerId);
-			Input.touches = index < 0 ? Input.touches.Append (touch).ToArray () : Input.touches.Select ((t, i) => i == index ? touch : t).ToArray ();
+			if (index < 0)
+				Input.touches = Input.touches.Append (touch).ToArray ();
+			else
+				Input.touches[index] = touch;
 			Engine.Frame (0.1f);
 		} else if (command == "click" && (words.Length == 2 || words.Length == 3)) {
 			Find (words[1])?.SendMessage (words.Length == 3 ? words[2] : "OnClick");
@@ -97,13 +100,15 @@ public static class Play {
 	}
 
 	static void Build (string scene) {
-		Console.WriteLine ("Scene " + scene + (scene.StartsWith ("Level ") || scene == "Training" || scene == "LevelMenu" ? "" : " (empty here)"));
-		if (scene.StartsWith ("Level "))
+		Console.WriteLine ("Scene " + scene);
+		if (MadLevel.levelNames.Contains (scene))
 			BuildLevel ();
 		else if (scene == "Training")
 			BuildTraining ();
 		else if (scene == "LevelMenu")
 			BuildLevelMenu ();
+		else
+			Console.WriteLine ("(not in this project: loaded empty)");
 	}
 
 	static void BuildLevel () {
