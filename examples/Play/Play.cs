@@ -14,7 +14,11 @@ public static class Play {
 		Show ();
 		string line;
 		while (!Application.isQuit && (line = Console.ReadLine ()) != null) {
-			Do (line);
+			try {
+				Do (line);
+			} catch (FormatException) {
+				Console.WriteLine ("Unknown command: " + line);
+			}
 			Show ();
 		}
 	}
