@@ -1,6 +1,7 @@
 // The example host: it plays the engine's part on the stand-ins of stubs/. It builds the game's scenes
 // in code, wired as the editor would, and feeds them frames and the commands typed on standard input.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using MadLevelManager;
 using UnityEngine;
@@ -89,14 +90,19 @@ public static class Play {
 	static void Show () {
 		Console.WriteLine ("scene: " + Application.loadedLevelName + ", time scale: " + Time.timeScale);
 		Console.WriteLine ("active: " + string.Join (", ", Engine.objects.Where (o => o.activeSelf).Select (o => o.name)));
-		Console.WriteLine ("cameras: " + string.Join (", ", Engine.objects.Where (o => o.activeSelf && o.GetComponent<Camera> ()?.enabled == true).Select (o => o.name)));
+		Console.WriteLine ("cameras: " + string.Join (", ", Active<Camera> ().Where (c => c.enabled).Select (c => c.gameObject.name)));
 		foreach (string drawn in GUI.drawn)
 			Console.WriteLine ("gui: " + drawn);
-		foreach (GameObject o in Engine.objects.Where (o => o.activeSelf && o.GetComponent<UILabel> () != null))
-			Console.WriteLine ("label " + o.name + ": " + o.GetComponent<UILabel> ().text);
-		foreach (GameObject o in Engine.objects.Where (o => o.activeSelf && o.GetComponent<iJoystick> () != null))
-			Console.WriteLine ("joystick " + o.name + ": " + o.GetComponent<iJoystick> ().position);
+		foreach (UILabel label in Active<UILabel> ())
+			Console.WriteLine ("label " + label.gameObject.name + ": " + label.text);
+		foreach (iJoystick joystick in Active<iJoystick> ())
+			Console.WriteLine ("joystick " + joystick.gameObject.name + ": " + joystick.position);
 		Console.WriteLine ();
+	}
+
+	// The first T of each active object.
+	static IEnumerable<T> Active<T> () where T : Component {
+		return Engine.objects.Where (o => o.activeSelf).Select (o => o.GetComponent<T> ()).Where (c => c != null);
 	}
 
 	static T Add<T> (string name) where T : Component, new () {
