@@ -76,25 +76,22 @@ public class iJoystick : MonoBehaviour {
 		} 
 		else 
 		{
-			// _fingerID is used as an index into Input.touches. When the touch count drops to it
-			// or below, the index is lowered by one.
-			if (Input.touchCount > 0  && Input.touchCount <= _fingerID)
-			{
-					_fingerID--;
-			} else if(Input.touchCount <= 0)
+			// The touch with _fingerID is looked up in Input.touches. When that finger is gone,
+			// the joystick is disabled.
+			int index = System.Array.FindIndex(Input.touches, touch => touch.fingerId == _fingerID);
+			if (index < 0)
 			{
 				DisableJoystick();	
 			}
-			
-			if (Input.touches[_fingerID].phase == TouchPhase.Ended)
+			else if (Input.touches[index].phase == TouchPhase.Ended)
 			{
 				DisableJoystick();	
 			}
-			else if (Input.touches[_fingerID].phase == TouchPhase.Moved)
+			else if (Input.touches[index].phase == TouchPhase.Moved)
 			{
 				// The knob follows the finger but never moves further from the zone centre than
 				// the zone radius.
-				_joystickPosition = Vector2.MoveTowards(_joystickZonePosition, Input.touches[_fingerID].position, _joystickZoneDiam/2);
+				_joystickPosition = Vector2.MoveTowards(_joystickZonePosition, Input.touches[index].position, _joystickZoneDiam/2);
 				
 				Rect temp = new Rect(0, 0, _joystickDiam, _joystickDiam);
 				temp.center = _joystickPosition;
@@ -102,9 +99,10 @@ public class iJoystick : MonoBehaviour {
 				guiJoystickTexture.pixelInset = temp;
 				
 				// Dividing by the distance gives position a length of 1, whatever the drag
-				// distance.
-				position.x = (_joystickPosition.x - _joystickZonePosition.x)/Vector2.Distance(_joystickPosition,_joystickZonePosition);
-				position.y = (_joystickPosition.y - _joystickZonePosition.y)/Vector2.Distance(_joystickPosition, _joystickZonePosition);
+				// distance. At the zone centre itself position is zero.
+				float distance = Vector2.Distance(_joystickPosition, _joystickZonePosition);
+				position.x = distance > 0 ? (_joystickPosition.x - _joystickZonePosition.x)/distance : 0;
+				position.y = distance > 0 ? (_joystickPosition.y - _joystickZonePosition.y)/distance : 0;
 			}
 		}
 	}

@@ -36,8 +36,9 @@ public class newPause : MonoBehaviour {
 			}
 		}
 
-		// Pausing only works once the map countdown has ended, or when no map is assigned.
-		if(map == null || map.mapShowTime <= 0)
+		// Pausing only works outside the LevelMenu scene, once the map countdown has ended, or when
+		// no map is assigned.
+		if(Application.loadedLevelName != "LevelMenu" && (map == null || map.mapShowTime <= 0))
 		{
 			if (Input.GetKeyDown (KeyCode.Escape) && !_paused) {				
 				setUpPause ();
@@ -47,9 +48,10 @@ public class newPause : MonoBehaviour {
 				uiPauseMenu.SetActive (false);
 			}
 			
-			// Reapplied every frame so time stays frozen while paused.
+			// Reapplied every frame so time stays frozen while paused, with the pause menu shown.
 			if (_paused) {
 				Time.timeScale = 0;
+				uiPauseMenu.SetActive (true);
 			}	
 		}
 	}

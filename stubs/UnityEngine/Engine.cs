@@ -31,8 +31,8 @@ namespace UnityEngine {
 					foreach (MonoBehaviour script in o.components.OfType<MonoBehaviour> ().ToArray ())
 						if (o.activeSelf && objects.Contains (o) && Due (script, method))
 							Call (script, method, null);
-			// A finger stays down until its touch has ended.
-			Input.touches = Array.FindAll (Input.touches, t => t.phase != TouchPhase.Ended);
+			// A finger stays down until its touch has ended or been canceled.
+			Input.touches = Array.FindAll (Input.touches, t => t.phase < TouchPhase.Ended);
 			for (int i = 0; i < Input.touches.Length; i++)
 				Input.touches[i].phase = TouchPhase.Stationary;
 			Input.key = null;
@@ -74,7 +74,7 @@ namespace UnityEngine {
 
 	public enum KeyCode { Escape }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch {
 		public int fingerId;

@@ -101,6 +101,13 @@ public class JobTests {
 		Assert.False (left.guiJoystickBackgroundTexture.enabled);
 		Assert.False (left.guiJoystickTexture.enabled);
 		Assert.Equal (new Vector2 (0, 0), left.position);
+
+		// Each joystick follows its own finger, whatever the order of the touches.
+		Play.Do ("touch 1 Began 900 300");
+		Play.Do ("touch 0 Began 100 300");
+		Play.Do ("touch 0 Moved 200 300");
+		Assert.Equal (new Vector2 (1, 0), left.position);
+		Assert.Equal (new Vector2 (0, 0), GameObject.Find ("RightJoystick").GetComponent<iJoystick> ().position);
 	}
 
 	[Fact]
@@ -112,6 +119,12 @@ public class JobTests {
 		Assert.False (left.guiJoystickBackgroundTexture.enabled);
 		Assert.True (right.guiJoystickBackgroundTexture.enabled);
 		Assert.Equal (1.5f * 100 * 0.394f, right.guiJoystickBackgroundTexture.pixelInset.width);
+		// A canceled last touch leaves no touches; the joystick lets go.
+		Assert.DoesNotContain ("Error", Log (() => {
+			Play.Do ("touch 0 Canceled 900 300");
+			Play.Do ("wait 0.1");
+		}));
+		Assert.False (right.guiJoystickBackgroundTexture.enabled);
 	}
 
 	[Fact]
@@ -200,6 +213,7 @@ public class JobTests {
 		Play.Do ("home");
 		Play.Do ("wait 0.1");
 		Assert.Equal (0, Time.timeScale);
+		Assert.True (Active ("PauseMenu"));
 	}
 
 	[Fact]
@@ -217,6 +231,8 @@ public class JobTests {
 		Assert.False (Active ("LevelIcons"));
 		Assert.True (Active ("ExitDialog"));
 		Assert.False (Active ("RateButton"));
+		Assert.False (Active ("PauseMenu"));
+		Assert.Equal (1, Time.timeScale);
 		Play.Do ("key Escape");
 		Assert.True (Active ("LevelIcons"));
 		Assert.False (Active ("ExitDialog"));
