@@ -79,11 +79,7 @@ public class iJoystick : MonoBehaviour {
 			// The touch with _fingerID is looked up in Input.touches. When that finger is gone,
 			// the joystick is disabled.
 			int index = System.Array.FindIndex(Input.touches, touch => touch.fingerId == _fingerID);
-			if (index < 0)
-			{
-				DisableJoystick();	
-			}
-			else if (Input.touches[index].phase == TouchPhase.Ended)
+			if (index < 0 || Input.touches[index].phase == TouchPhase.Ended)
 			{
 				DisableJoystick();	
 			}
