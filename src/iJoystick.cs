@@ -106,7 +106,7 @@ public class iJoystick : MonoBehaviour {
 	void DisableJoystick()
 	{
 		// Both textures are shrunk to zero size and hidden, and position returns to zero.
-		Rect temp = guiJoystickTexture.pixelInset = guiJoystickBackgroundTexture.pixelInset = new Rect(0f, 0f, 0f, 0f);
+		Rect temp = new Rect(0f, 0f, 0f, 0f);
 		
 		guiJoystickBackgroundTexture.pixelInset = temp;
 		guiJoystickTexture.pixelInset = temp;
