@@ -78,16 +78,17 @@ public class iJoystick : MonoBehaviour {
 		{
 			// The touch with _fingerID is looked up in Input.touches. When that finger is gone,
 			// the joystick is disabled.
-			int index = System.Array.FindIndex(Input.touches, touch => touch.fingerId == _fingerID);
-			if (index < 0 || Input.touches[index].phase == TouchPhase.Ended)
+			Touch[] touches = Input.touches;
+			int index = System.Array.FindIndex(touches, touch => touch.fingerId == _fingerID);
+			if (index < 0 || touches[index].phase == TouchPhase.Ended)
 			{
 				DisableJoystick();	
 			}
-			else if (Input.touches[index].phase == TouchPhase.Moved)
+			else if (touches[index].phase == TouchPhase.Moved)
 			{
 				// The knob follows the finger but never moves further from the zone centre than
 				// the zone radius.
-				_joystickPosition = Vector2.MoveTowards(_joystickZonePosition, Input.touches[index].position, _joystickZoneDiam/2);
+				_joystickPosition = Vector2.MoveTowards(_joystickZonePosition, touches[index].position, _joystickZoneDiam/2);
 				
 				Rect temp = new Rect(0, 0, _joystickDiam, _joystickDiam);
 				temp.center = _joystickPosition;
